@@ -1,0 +1,74 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class GateHandling : MonoBehaviour
+{
+    /// <summary>
+    /// Filled once in Start. Objects tagged or activated later are not included.
+    /// </summary>
+    private GameObject[] Public,AnimatedGate,MainCaamera ;
+    public GameObject DoorOpenSound;
+    bool IsCameraoff;
+    public GameObject GateControlButton;
+    public GameObject SliderC;
+    public Text SliderSpeedText;
+    bool ISCLick;
+    void Start()
+    {
+        Public = GameObject.FindGameObjectsWithTag("Public");
+        AnimatedGate = GameObject.FindGameObjectsWithTag("AnimatedDoor");
+        MainCaamera = GameObject.FindGameObjectsWithTag("MainCam");
+        // Gate button appears 6 seconds after start.
+        StartCoroutine("GateOpenButton");
+    }
+    void Update()
+    {
+        // Shown speed is the slider value times 15, e.g. 0.8 shows 12.
+        SliderSpeedText.text = "" + SliderC.GetComponent<Slider>().value * 15;
+        if (ISCLick == true)
+        {
+            // After the click, passengers walk forward one unit per second in local space. ISCLick
+            // is never reset here.
+            for (int x = 0; x < Public.Length; x++)
+                Public[x].transform.Translate(Vector3.forward * Time.deltaTime);
+        }
+        if (PublicEnterDetection.IsEnter == true)
+        {
+            for (int a = 0; a < AnimatedGate.Length; a++)
+            {
+                AnimatedGate[a].GetComponent<Animator>().SetBool("OpenDoor", false);
+            }
+            StartCoroutine("MainCameraOff");
+            // Clearing the flag closes the doors and schedules the camera switch once per
+            // detection.
+            PublicEnterDetection.IsEnter = false;
+        }
+    }
+    public void OnGAteButtonClick()
+    {
+        DoorOpenSound.SetActive(true);
+        GateControlButton.SetActive(false);
+        for (int a = 0; a < AnimatedGate.Length; a++)
+        {
+            AnimatedGate[a].GetComponent<Animator>().SetBool("OpenDoor", true);
+        }
+        for (int x = 0; x < Public.Length; x++)
+            Public[x].GetComponent<Animator>().SetBool("Walk", true);
+        ISCLick = true;
+        
+    }
+    IEnumerator GateOpenButton()
+    {
+        yield return new WaitForSeconds(6f);
+        GateControlButton.SetActive(true);
+    }
+    IEnumerator MainCameraOff()
+    {
+        // Speed slider returns and the main cameras turn off 2 seconds after the doors close.
+        yield return new WaitForSeconds(2f);
+        SliderC.SetActive(true);
+        for(int x = 0; x < MainCaamera.Length; x++)
+        MainCaamera[x].SetActive(false);
+    }
+}
