@@ -95,7 +95,8 @@ public class JobTests
         Engine.Part(O("FinishZone"), O("Train3"));
         Wait(2);
         Assert.False(On("LevelCmpltPanel"));
-        Complete();
+        Engine.Touch(O("FinishZone"), O("Train3"));
+        Wait(1.5f);
         Assert.True(On("LevelCmpltPanel"));
 
         Load();
