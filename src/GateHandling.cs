@@ -7,7 +7,7 @@ public class GateHandling : MonoBehaviour
     /// <summary>
     /// Filled once in Start. Objects tagged or activated later are not included.
     /// </summary>
-    private GameObject[] Public,AnimatedGate,MainCaamera ;
+    private GameObject[] Public,AnimatedGate,MainCamera ;
     public GameObject DoorOpenSound;
     bool IsCameraoff;
     public GameObject GateControlButton;
@@ -18,7 +18,7 @@ public class GateHandling : MonoBehaviour
     {
         Public = GameObject.FindGameObjectsWithTag("Public");
         AnimatedGate = GameObject.FindGameObjectsWithTag("AnimatedDoor");
-        MainCaamera = GameObject.FindGameObjectsWithTag("MainCam");
+        MainCamera = GameObject.FindGameObjectsWithTag("MainCam");
         // Gate button appears 6 seconds after start.
         StartCoroutine("GateOpenButton");
     }
@@ -68,7 +68,7 @@ public class GateHandling : MonoBehaviour
         // Speed slider returns and the main cameras turn off 2 seconds after the doors close.
         yield return new WaitForSeconds(2f);
         SliderC.SetActive(true);
-        for(int x = 0; x < MainCaamera.Length; x++)
-        MainCaamera[x].SetActive(false);
+        for(int x = 0; x < MainCamera.Length; x++)
+        MainCamera[x].SetActive(false);
     }
 }
