@@ -9,11 +9,11 @@ public class GateHandling : MonoBehaviour
     /// </summary>
     private GameObject[] Public,AnimatedGate,MainCamera ;
     public GameObject DoorOpenSound;
-    bool IsCameraoff;
+    bool IsCameraOff;
     public GameObject GateControlButton;
     public GameObject SliderC;
     public Text SliderSpeedText;
-    bool ISCLick;
+    bool IsClick;
     void Start()
     {
         Public = GameObject.FindGameObjectsWithTag("Public");
@@ -26,9 +26,9 @@ public class GateHandling : MonoBehaviour
     {
         // Shown speed is the slider value times 15, e.g. 0.8 shows 12.
         SliderSpeedText.text = "" + SliderC.GetComponent<Slider>().value * 15;
-        if (ISCLick == true)
+        if (IsClick == true)
         {
-            // After the click, passengers walk forward one unit per second in local space. ISCLick
+            // After the click, passengers walk forward one unit per second in local space. IsClick
             // is never reset here.
             for (int x = 0; x < Public.Length; x++)
                 Public[x].transform.Translate(Vector3.forward * Time.deltaTime);
@@ -55,7 +55,7 @@ public class GateHandling : MonoBehaviour
         }
         for (int x = 0; x < Public.Length; x++)
             Public[x].GetComponent<Animator>().SetBool("Walk", true);
-        ISCLick = true;
+        IsClick = true;
         
     }
     IEnumerator GateOpenButton()
