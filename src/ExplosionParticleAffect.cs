@@ -15,7 +15,7 @@ public class ExplosionParticleAffect : MonoBehaviour
     /// scene reload.
     /// </summary>
     public static bool IsBarrierCollide;
-    bool OverSpeed;
+    bool IsLevelFailed;
     void Start()
     {
         IsBarrierCollide = false;
@@ -60,10 +60,10 @@ public class ExplosionParticleAffect : MonoBehaviour
     IEnumerator ParticleOnLevelFailed()
     {
         // Barrier hit and overspeed can both fire, but the sequence runs once. Nothing shown
-        // clears OverSpeed.
-        if (OverSpeed != true)
+        // clears IsLevelFailed.
+        if (IsLevelFailed != true)
         {
-            OverSpeed = true;
+            IsLevelFailed = true;
             CameraOnDamage.SetActive(true);
             // Damage camera first, explosion 2 s later, then ads or panel 1.6 s after that, 3.6 s
             // in all.
