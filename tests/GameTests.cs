@@ -9,7 +9,7 @@ using ZenFulcrum.Track;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     static void Load(int level = 3, int mood = 5)
     {
